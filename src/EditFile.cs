@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+
+namespace PlayInternetAudiobook
+{
+    /// <summary>
+    /// 文件操作类
+    /// </summary>
+    public class EditFile
+    {
+        /// <summary>
+        /// 将文本作为一行保存到文件
+        /// </summary>
+        /// <param name="text">文本</param>
+        /// <param name="path">文件路径</param>
+        /// <param name="append">是否追加</param>
+        public static void SaveTextFile(string text, string path, bool append)
+        {
+            using (StreamWriter _writer = new StreamWriter(path, append))
+            {
+                _writer.WriteLine(text);
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# 构建并启动程序，它需要的替身都来自 stubs/（需要 X 显示：没有时用 xvfb-run -a bash start.sh）
+set -e
+cd "$(dirname "$0")"
+dotnet build src -nologo -v q
+export MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit PATH="$PWD/stubs/bin:$PATH"
+cd src/bin/Debug/net48
+mono PlayInternetAudiobook.exe

@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PlayInternetAudiobook.Tests
+{
+    /// <summary>
+    /// 在自己的界面线程上像 Program.Main 一样启动主窗体，测试经由 Invoke 调用它
+    /// </summary>
+    public sealed class FormHost : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        private readonly Thread _ui;
+
+        public MainForm Form { get; private set; }
+
+        /// <param name="keepFiles">为false时先删除上次留下的列表文件</param>
+        public FormHost(bool keepFiles = false)
+        {
+            if (!keepFiles)
+            {
+                File.Delete(SoftConfig.PlayDownListFilePath);
+                File.Delete(SoftConfig.SearchHistoryFilePath);
+            }
+            _ui = new Thread(() => typeof(Program).GetMethod("Main", Any).Invoke(null, new object[] { new string[0] }));
+            _ui.SetApartmentState(ApartmentState.STA);
+            _ui.Start();
+            Wait(() => Program.mainForm != null, "主窗体没有创建");
+            Form = Program.mainForm;
+            // Load 最后启动检测更新线程
+            Wait(() => Get<Thread>("_checkApplicationUpdateThread") != null, "主窗体没有加载");
+        }
+
+        public T Run<T>(Func<T> f)
+        {
+            return (T)Form.Invoke(f);
+        }
+
+        public void Run(Action a)
+        {
+            Form.Invoke(a);
+        }
+
+        public T Get<T>(string name)
+        {
+            return (T)typeof(MainForm).GetField(name, Any).GetValue(Form);
+        }
+
+        public void Set(string name, object value)
+        {
+            typeof(MainForm).GetField(name, Any).SetValue(Form, value);
+        }
+
+        /// <summary>在界面线程上调用窗体的私有方法</summary>
+        public object Call(string method, params object[] args)
+        {
+            return Run(() => typeof(MainForm).GetMethod(method, Any).Invoke(Form, args));
+        }
+
+        /// <summary>调用事件处理方法，sender 为 null</summary>
+        public void Click(string handler, object sender = null)
+        {
+            Call(handler, sender, EventArgs.Empty);
+        }
+
+        public static void Wait(Func<bool> condition, string message, int seconds = 20)
+        {
+            DateTime _end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < _end, message);
+                Thread.Sleep(50);
+            }
+        }
+
+        public void Dispose()
+        {
+            if (Form != null && _ui.IsAlive)
+            {
+                Set("_isShutDown", true);
+                Form.BeginInvoke(new Action(Form.Close));
+            }
+            _ui.Join(20000);
+            Program.mainForm = null;
+        }
+    }
+}
