@@ -68,6 +68,31 @@ namespace PlayInternetAudiobook.Tests
             Call(handler, sender, EventArgs.Empty);
         }
 
+        /// <summary>等界面线程上出现消息框，按 result 回答，返回它的文字</summary>
+        public string Answer(DialogResult result)
+        {
+            Form _box = null;
+            Wait(() => (_box = Run(() => FindBox())) != null, "没有出现消息框");
+            return Run(() =>
+            {
+                string _text = (string)_box.GetType().GetField("msgbox_text", Any).GetValue(_box);
+                _box.DialogResult = result;
+                return _text;
+            });
+        }
+
+        private Form FindBox()
+        {
+            foreach (Form _form in Application.OpenForms)
+            {
+                if (_form.GetType().Name == "MessageBoxForm")
+                {
+                    return _form;
+                }
+            }
+            return null;
+        }
+
         public static void Wait(Func<bool> condition, string message, int seconds = 20)
         {
             DateTime _end = DateTime.Now.AddSeconds(seconds);
