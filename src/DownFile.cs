@@ -155,10 +155,16 @@ namespace PlayInternetAudiobook
 
         /// <summary>
         /// Each tag step has its own try, so a failure in one still lets the later ones run. Finish
-        /// is set only after the tags are saved.
+        /// is set only after the tags are saved. A failed download is logged and never finishes, so
+        /// CheckDownFile drops it as stalled and resolves the row again.
         /// </summary>
         private void OnDownloadFileCompleted(object sender,System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                Log.ErrorLog("下载文件错误：" + e.Error.Message);
+                return;
+            }
             ID3Info info=null;
             try
             {

@@ -1,4 +1,5 @@
-// 替身：ID3 标签库 (ID3)。标签的读写交给 TagLibSharp。
+// 替身：ID3 标签库 (ID3)。标签的读写交给 TagLibSharp；ID3v1 的文字像中文 Windows 一样按 GB2312 (ANSI) 存放。
+using System.Text;
 using TagLib;
 
 namespace ID3
@@ -6,6 +7,26 @@ namespace ID3
     public class ID3Info
     {
         private readonly File _file;
+
+        static ID3Info()
+        {
+            TagLib.Id3v1.Tag.DefaultStringHandler = new AnsiStringHandler();
+        }
+
+        private class AnsiStringHandler : TagLib.Id3v1.StringHandler
+        {
+            private static readonly Encoding Ansi = Encoding.GetEncoding("GB2312");
+
+            public override string Parse(ByteVector data)
+            {
+                return Ansi.GetString(data.Data).TrimEnd('\0').Trim();
+            }
+
+            public override ByteVector Render(string text)
+            {
+                return new ByteVector(Ansi.GetBytes(text));
+            }
+        }
 
         /// <param name="load">为false时不保留文件原有的标签</param>
         public ID3Info(string path, bool load)

@@ -197,11 +197,20 @@ namespace SiteServer
             Send(response, "text/html; charset=gb2312", Gb2312.GetBytes(html));
         }
 
+        // 音频像真实的网站一样限速发送（每 0.1 秒 4 KB），下载进度因此看得见
         private static void Send(HttpListenerResponse response, string type, byte[] data)
         {
             response.ContentType = type;
             response.ContentLength64 = data.Length;
-            response.OutputStream.Write(data, 0, data.Length);
+            int _chunk = type == "audio/mpeg" ? 4096 : data.Length;
+            for (int _i = 0; _i < data.Length; _i += _chunk)
+            {
+                response.OutputStream.Write(data, _i, Math.Min(_chunk, data.Length - _i));
+                if (_chunk < data.Length)
+                {
+                    Thread.Sleep(100);
+                }
+            }
         }
     }
 }
