@@ -1582,6 +1582,11 @@ namespace PlayInternetAudiobook
                 for (int _i = 0; _i < lvFileList.SelectedItems.Count; _i++)
                 {
                     ListViewItem _item = lvFileList.SelectedItems[_i];
+                    // Titles the playlist already holds are skipped, since the save keys on them.
+                    if (getListViewItemByText(lvPlayList, _item.Text) != null)
+                    {
+                        continue;
+                    }
                     ListViewItem _newItem = new ListViewItem(_item.Text);
                     string[] _url = _item.Tag.ToString().Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
                     // A playlist entry keeps only the page address, which is part 1 of the
@@ -1616,8 +1621,7 @@ namespace PlayInternetAudiobook
                 for (int _i = 0; _i < lvFileList.SelectedItems.Count; _i++)
                 {
                     ListViewItem _item = lvFileList.SelectedItems[_i];
-                    // The download list skips titles it already holds. The playlist add does not
-                    // check, so the playlist save can hit duplicate keys.
+                    // The download list skips titles it already holds, as the playlist add does.
                     if (getListViewItemByText(lvDownList, _item.Text) == null)
                     {
                         ListViewItem _newItem = new ListViewItem(_item.Text);

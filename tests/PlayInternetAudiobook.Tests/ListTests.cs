@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
 
@@ -143,6 +145,31 @@ namespace PlayInternetAudiobook.Tests
             Assert.Equal(new[] { "三国演义-第一回", "三国演义-第二回" }, Texts(_down));
             _host.Click("tsmiRemoveAllD_Click");
             Assert.Empty(Texts(_down));
+        }
+
+        [Fact]
+        public void AddingAnEpisodeTwiceKeepsOnePlaylistEntryAndTheListsAreStillSaved()
+        {
+            ListView _files = FileList();
+            _host.Run(() => _files.Items[0].Selected = true);
+            _host.Click("tsmiAddPlay_Click");
+            _host.Click("tsmiAddPlay_Click");
+            Assert.Equal(new[] { "三国演义-第一回" }, Texts(_host.Get<ListView>("lvPlayList")));
+            File.Delete(SoftConfig.PlayDownListFilePath);
+            FormHost.Wait(() =>
+            {
+                try
+                {
+                    using (FileStream _stream = File.OpenRead(SoftConfig.PlayDownListFilePath))
+                    {
+                        return ((PlayDownList)new BinaryFormatter().Deserialize(_stream)).PlayList.ContainsKey("三国演义-第一回");
+                    }
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
+            }, "列表没有保存");
         }
     }
 }

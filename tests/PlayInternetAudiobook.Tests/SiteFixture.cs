@@ -29,6 +29,8 @@ namespace PlayInternetAudiobook.Tests
             {
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _name), Path.Combine(Folder, _name), true);
             }
+            // 每个测试关闭窗体时中止的线程可能正在请求，连接不会归还；默认每台主机只有 2 个连接
+            ServicePointManager.DefaultConnectionLimit = 1000;
             _listener = SiteServer.Site.Start(Prefix, Folder);
         }
     }
