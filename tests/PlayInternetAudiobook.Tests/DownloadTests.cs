@@ -53,13 +53,13 @@ namespace PlayInternetAudiobook.Tests
             using (FormHost _host = new FormHost())
             {
                 ListView _down = _host.Get<ListView>("lvDownList");
-                DownFile _file = null;
+                // 与 timerDownUrl_Tick 相同：交出 DownFile，再清除“正在解析”标志。DownFile 在测试线程上创建：
+                // Mono 的 WindowsFormsSynchronizationContext 把事件送到进程里第一个界面线程，而那是先前测试的
+                DownFile _file = new DownFile(SiteFixture.Prefix + "mp3/1/2.mp3", "三国演义", "三国演义-第二回");
+                _host.Set("_downFile", _file);
+                _host.Set("_processDownUrl", false);
                 _host.Run(() =>
                 {
-                    // 与 timerDownUrl_Tick 相同：交出 DownFile，再清除“正在解析”标志
-                    _file = new DownFile(SiteFixture.Prefix + "mp3/1/2.mp3", "三国演义", "三国演义-第二回");
-                    _host.Set("_downFile", _file);
-                    _host.Set("_processDownUrl", false);
                     ListViewItem _item = new ListViewItem("三国演义-第二回") { Tag = SiteFixture.Prefix + "play/1_2.html|三国演义" };
                     _item.SubItems.AddRange(new string[] { "未知", "0%", "等待中" });
                     _down.Items.Add(_item);

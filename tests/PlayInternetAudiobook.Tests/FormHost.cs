@@ -22,6 +22,7 @@ namespace PlayInternetAudiobook.Tests
         /// <param name="keepFiles">为false时先删除上次留下的列表文件</param>
         public FormHost(bool keepFiles = false)
         {
+            SiteFixture.Start();
             if (!keepFiles)
             {
                 File.Delete(SoftConfig.PlayDownListFilePath);

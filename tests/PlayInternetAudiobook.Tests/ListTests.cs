@@ -16,7 +16,6 @@ namespace PlayInternetAudiobook.Tests
 
         public ListTests()
         {
-            SiteFixture.Start();
             _host = new FormHost();
         }
 

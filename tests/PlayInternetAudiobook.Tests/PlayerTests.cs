@@ -17,7 +17,6 @@ namespace PlayInternetAudiobook.Tests
 
         public PlayerTests()
         {
-            SiteFixture.Start();
             _host = new FormHost();
             _wmp = _host.Get<AxWindowsMediaPlayer>("wmp");
             File.WriteAllBytes(_mp3, SiteServer.Site.Mp3(2));
