@@ -7,6 +7,6 @@ dotnet build stubs/SiteServer -nologo -v q
 # 网站替身的地址与 src/App.config 中的相同
 mono stubs/SiteServer/bin/Debug/net48/SiteServer.exe http://127.0.0.1:18080/ stubs/SiteServer &
 trap 'kill $!' EXIT
-export MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit PATH="$PWD/stubs/bin:$PATH"
+export MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit PATH="$PWD/stubs/path:$PATH"
 cd src/bin/Debug/net48
 mono PlayInternetAudiobook.exe

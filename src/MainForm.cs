@@ -1311,7 +1311,9 @@ namespace PlayInternetAudiobook
                         // The update page opens in iexplore.exe and then the program quits.
                         Process.Start("iexplore.exe", SoftConfig.ApplicationUpdateDownLoadPath);
                         //跳转到下载地址->软件退出
-                        this.ExitApplication();
+                        // ExitApplication aborts this thread and ends the window's message loop, so it
+                        // runs on the window's thread.
+                        this.Invoke(new MethodInvoker(this.ExitApplication));
                     }
                 }
             }
@@ -1398,10 +1400,10 @@ namespace PlayInternetAudiobook
                 }
             } while (!(this.chkShutDown.Checked && lvDownList.Items.Count == 0));
             //下载完成，关机
-            ShutDown.DoExitWin(1);
-            // The flag is set after the shutdown call so that the resulting close skips the
+            // The flag is set before the shutdown call so that the resulting close skips the
             // confirmation.
             _isShutDown = true;
+            ShutDown.DoExitWin(1);
         }
 
         delegate void readWebBrowserHtml();

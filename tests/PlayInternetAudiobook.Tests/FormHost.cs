@@ -94,6 +94,12 @@ namespace PlayInternetAudiobook.Tests
             return null;
         }
 
+        /// <summary>界面线程（Program.Main）是否已结束</summary>
+        public bool Ended
+        {
+            get { return !_ui.IsAlive; }
+        }
+
         public static void Wait(Func<bool> condition, string message, int seconds = 20)
         {
             DateTime _end = DateTime.Now.AddSeconds(seconds);

@@ -41,7 +41,8 @@ namespace PlayInternetAudiobook.Tests
         {
             _host.Run(() => _host.Get<ComboBox>("cboSearch").Text = keyword);
             _host.Click("btnSearch_Click");
-            FormHost.Wait(() => _host.Run(() => !_host.Get<Label>("lblLoading").Visible), "搜索没有结束");
+            try { FormHost.Wait(() => _host.Run(() => !_host.Get<Label>("lblLoading").Visible), "搜索没有结束"); }
+            catch (Exception) { throw new Exception("DIAG " + _host.Run(() => { var b = _host.Get<WebBrowser>("webBrowserProcess"); return b.ReadyState + " " + b.IsBusy + " " + _host.Get<Timer>("timerProcess").Enabled + " " + _host.Get<int>("_processFinishCompletedCount") + " " + _host.Get<int>("_processIterationCount") + " " + b.Url; })); }
         }
 
         private ListView FileList()

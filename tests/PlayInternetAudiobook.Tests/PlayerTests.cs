@@ -62,9 +62,8 @@ namespace PlayInternetAudiobook.Tests
             _host.Run(() => _host.Get<TrackBar>("tbVolume").Value = 30);
             Play();
             WaitState("播放", "暂停", true);
-            Assert.Equal("00:02", _host.Run(() => _host.Get<Label>("lblPositionAll").Text));
-            Assert.Equal(100, _host.Run(() => _host.Get<ProgressBar>("pbDown").Value));
-            Assert.Equal(30, _wmp.settings.volume);
+            FormHost.Wait(() => _host.Run(() => _host.Get<Label>("lblPositionAll").Text == "00:02" && _host.Get<ProgressBar>("pbDown").Value == 100
+                && _wmp.settings.volume == 30), "长度、缓冲进度或音量没有跟上");
 
             _host.Click("btnPlay_Click");
             WaitState("暂停", "播放", true);

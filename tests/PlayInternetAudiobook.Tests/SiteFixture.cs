@@ -33,5 +33,11 @@ namespace PlayInternetAudiobook.Tests
             ServicePointManager.DefaultConnectionLimit = 1000;
             _listener = SiteServer.Site.Start(Prefix, Folder);
         }
+
+        public static void Stop()
+        {
+            _listener.Close();
+            _listener = null;
+        }
     }
 }

@@ -135,5 +135,18 @@ namespace PlayInternetAudiobook.Tests
             Assert.Equal("123.mp3", Url2Html.GetDownFileName("http://h/a/12/123.mp3"));
             Assert.Matches(new Regex(@"^\d{14}\.mp3$"), Url2Html.GetDownFileName("http://h/a/12/"));
         }
+
+        [Fact]
+        public void ShutDownAfterDownloadsSetsTheFlagSoClosingAsksNothing()
+        {
+            using (FormHost _host = new FormHost())
+            {
+                _host.Run(() => _host.Get<CheckBox>("chkShutDown").Checked = true);
+                FormHost.Wait(() => !_host.Get<System.Threading.Thread>("_checkDownFileThread").IsAlive, "下载线程没有结束");
+                Assert.True(_host.Get<bool>("_isShutDown"));
+                _host.Form.BeginInvoke(new Action(_host.Form.Close));
+                FormHost.Wait(() => _host.Ended, "关闭时仍然询问");
+            }
+        }
     }
 }
