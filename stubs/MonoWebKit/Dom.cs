@@ -106,14 +106,7 @@ namespace Mono.WebKit
             }
         }
 
-        public IElement DocumentElement
-        {
-            get
-            {
-                HtmlNode _html = _node.SelectSingleNode("//html");
-                return _html == null ? null : new Element(_html, BaseUri);
-            }
-        }
+        public IElement DocumentElement { get { throw WebBrowser.No(); } }
 
         public IElement Active { get { throw WebBrowser.No(); } }
         public string ActiveLinkColor { get { throw WebBrowser.No(); } set { throw WebBrowser.No(); } }
@@ -173,7 +166,7 @@ namespace Mono.WebKit
             set { throw WebBrowser.No(); }
         }
 
-        public string TagName { get { return _node.Name.ToUpperInvariant(); } }
+        public string TagName { get { throw WebBrowser.No(); } }
 
         /// <summary>属性值；href 与 src 像 IE 一样给出绝对地址，没有的属性给出空串</summary>
         public string GetAttribute(string name)
@@ -187,10 +180,7 @@ namespace Mono.WebKit
             return _value;
         }
 
-        public bool HasAttribute(string name)
-        {
-            return _node.Attributes.Contains(name);
-        }
+        public bool HasAttribute(string name) { throw WebBrowser.No(); }
 
         public IElementCollection All { get { throw WebBrowser.No(); } }
         public IElementCollection Children { get { throw WebBrowser.No(); } }
