@@ -74,12 +74,14 @@ namespace PlayInternetAudiobook.Tests
         {
             Form _box = null;
             Wait(() => (_box = Run(() => FindBox())) != null, "没有出现消息框");
-            return Run(() =>
+            string _text = Run(() =>
             {
-                string _text = (string)_box.GetType().GetField("msgbox_text", Any).GetValue(_box);
                 _box.DialogResult = result;
-                return _text;
+                return (string)_box.GetType().GetField("msgbox_text", Any).GetValue(_box);
             });
+            // 消息框自己的消息循环结束后才继续，以免下一个请求在它里面处理
+            Wait(() => Run(() => FindBox()) == null, "消息框没有关闭");
+            return _text;
         }
 
         private Form FindBox()
@@ -112,12 +114,17 @@ namespace PlayInternetAudiobook.Tests
 
         public void Dispose()
         {
-            if (Form != null && _ui.IsAlive)
+            if (Form != null)
             {
                 Set("_isShutDown", true);
-                Form.BeginInvoke(new Action(Form.Close));
+                // 关闭若在别的消息循环里处理，主循环不会结束，所以再关一次
+                for (int _i = 0; _i < 10 && _ui.IsAlive; _i++)
+                {
+                    Form.BeginInvoke(new Action(Form.Close));
+                    _ui.Join(2000);
+                }
             }
-            _ui.Join(20000);
+            Assert.False(_ui.IsAlive, "主窗体没有关闭");
             Program.mainForm = null;
         }
     }

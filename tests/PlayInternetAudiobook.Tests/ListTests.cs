@@ -41,8 +41,7 @@ namespace PlayInternetAudiobook.Tests
         {
             _host.Run(() => _host.Get<ComboBox>("cboSearch").Text = keyword);
             _host.Click("btnSearch_Click");
-            try { FormHost.Wait(() => _host.Run(() => !_host.Get<Label>("lblLoading").Visible), "搜索没有结束"); }
-            catch (Exception) { throw new Exception("DIAG " + _host.Run(() => { var b = _host.Get<WebBrowser>("webBrowserProcess"); return b.ReadyState + " " + b.IsBusy + " " + _host.Get<Timer>("timerProcess").Enabled + " " + _host.Get<int>("_processFinishCompletedCount") + " " + _host.Get<int>("_processIterationCount") + " " + b.Url; })); }
+            FormHost.Wait(() => _host.Run(() => !_host.Get<Label>("lblLoading").Visible), "搜索没有结束");
         }
 
         private ListView FileList()
