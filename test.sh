@@ -3,4 +3,4 @@
 set -e
 cd "$(dirname "$0")"
 export MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit PATH="$PWD/stubs/path:$PATH"
-xvfb-run -a -s "-screen 0 1024x768x24" sh -c 'openbox >/dev/null 2>&1 & dotnet test tests/PlayInternetAudiobook.Tests'
+xvfb-run -a -s "-screen 0 1024x768x24" sh -c 'openbox >/dev/null 2>&1 & timeout 900 dotnet test tests/PlayInternetAudiobook.Tests'

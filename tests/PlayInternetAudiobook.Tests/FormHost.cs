@@ -30,6 +30,7 @@ namespace PlayInternetAudiobook.Tests
             }
             _ui = new Thread(() => typeof(Program).GetMethod("Main", Any).Invoke(null, new object[] { new string[0] }));
             _ui.SetApartmentState(ApartmentState.STA);
+            _ui.IsBackground = true;
             _ui.Start();
             Wait(() => Program.mainForm != null, "主窗体没有创建");
             Form = Program.mainForm;
@@ -125,6 +126,12 @@ namespace PlayInternetAudiobook.Tests
                 }
             }
             Assert.False(_ui.IsAlive, "主窗体没有关闭");
+            // 等中止的工作线程真正结束，再让下一个测试创建新线程
+            foreach (string _name in new[] { "_checkPlayStateThread", "_checkDownFileThread", "_checkApplicationUpdateThread" })
+            {
+                Assert.True(Get<Thread>(_name).Join(10000), _name + " 没有结束");
+            }
+            Thread.Sleep(200);
             Program.mainForm = null;
         }
     }
