@@ -82,10 +82,9 @@ namespace SiteServer
                 {
                     Html(_response, "<html><body><iframe src=\"/flv_down.asp?book=" + _m.Groups[1].Value + "&ep=" + _m.Groups[2].Value + "\"></iframe></body></html>");
                 }
-                else if (_path == "/flv_down.asp" && Episode(Regex.Match(_query, @"book=(\d+)&ep=(\d+)")) != null)
+                else if (_path == "/flv_down.asp" && Episode(_m = Regex.Match(_query, @"book=(\d+)&ep=(\d+)")) != null)
                 {
-                    Match _q = Regex.Match(_query, @"book=(\d+)&ep=(\d+)");
-                    Html(_response, "<html><body><a href=\"#\">返回</a> <a href=\"/mp3/" + _q.Groups[1].Value + "/" + _q.Groups[2].Value + ".mp3\">下载</a></body></html>");
+                    Html(_response, "<html><body><a href=\"#\">返回</a> <a href=\"/mp3/" + _m.Groups[1].Value + "/" + _m.Groups[2].Value + ".mp3\">下载</a></body></html>");
                 }
                 else if ((_m = Regex.Match(_path, @"^/mp3/(\d+)/(\d+)\.mp3$")).Success && Episode(_m) != null)
                 {
