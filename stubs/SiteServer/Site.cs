@@ -92,11 +92,11 @@ namespace SiteServer
                 }
                 else if (_path == "/update/version.txt")
                 {
-                    Send(_response, "text/plain", Encoding.ASCII.GetBytes(File.ReadAllText(Path.Combine(_folder, "release.txt")).Trim()));
+                    Send(_response, "text/plain", Encoding.ASCII.GetBytes(Release()));
                 }
                 else if (_path == "/update/download.html")
                 {
-                    Html(_response, "<html><body>网络有声小说播放器 v" + File.ReadAllText(Path.Combine(_folder, "release.txt")).Trim() + " 下载</body></html>");
+                    Html(_response, "<html><body>网络有声小说播放器 v" + Release() + " 下载</body></html>");
                 }
                 else
                 {
@@ -109,6 +109,12 @@ namespace SiteServer
                 _response.StatusCode = 500;
             }
             _response.Close();
+        }
+
+        // release.txt：最新版本号
+        private string Release()
+        {
+            return File.ReadAllText(Path.Combine(_folder, "release.txt")).Trim();
         }
 
         // 每行：书名|状态|集名,集名,...（# 开头的行是注释）
