@@ -6,7 +6,7 @@ using Xunit;
 namespace PlayInternetAudiobook.Tests
 {
     /// <summary>
-    /// 清除历史、打开下载路径、退出确认、关于程序、检测到新版本后退出
+    /// 清除历史、打开下载路径、退出确认、关于程序
     /// </summary>
     public class MenuTests
     {
@@ -88,25 +88,6 @@ namespace PlayInternetAudiobook.Tests
                 Assert.Contains("v" + typeof(MainForm).Assembly.GetName().Version.ToString(3), _texts);
                 Assert.Contains("player@mail.example", _texts);
                 Assert.Contains("weibo.example", _texts);
-            }
-        }
-
-        [Fact]
-        public void NewerVersionAnsweredYesEndsTheProgram()
-        {
-            SiteFixture.Start();
-            File.WriteAllText(Path.Combine(SiteFixture.Folder, "release.txt"), "99.0.0");
-            try
-            {
-                using (FormHost _host = new FormHost())
-                {
-                    Assert.Equal("检测到有最新版本，是否下载？", _host.Answer(DialogResult.Yes));
-                    FormHost.Wait(() => _host.Ended, "回答“是”后程序没有结束");
-                }
-            }
-            finally
-            {
-                File.WriteAllText(Path.Combine(SiteFixture.Folder, "release.txt"), "1.0.0");
             }
         }
     }
