@@ -115,24 +115,31 @@ namespace PlayInternetAudiobook.Tests
 
         public void Dispose()
         {
-            if (Form != null)
+            try
             {
                 Set("_isShutDown", true);
-                // 关闭若在别的消息循环里处理，主循环不会结束，所以再关一次
+                // 关闭若在别的消息循环里处理，主循环不会结束，所以窗口还在时再关一次
                 for (int _i = 0; _i < 10 && _ui.IsAlive; _i++)
                 {
-                    Form.BeginInvoke(new Action(Form.Close));
+                    if (Form.IsHandleCreated)
+                    {
+                        Form.BeginInvoke(new Action(Form.Close));
+                    }
                     _ui.Join(2000);
                 }
+                Assert.False(_ui.IsAlive, "主窗体没有关闭");
+                // 等中止的工作线程真正结束，再让下一个测试创建新线程
+                foreach (string _name in new[] { "_checkPlayStateThread", "_checkDownFileThread", "_checkApplicationUpdateThread" })
+                {
+                    Assert.True(Get<Thread>(_name).Join(10000), _name + " 没有结束");
+                }
+                Thread.Sleep(200);
             }
-            Assert.False(_ui.IsAlive, "主窗体没有关闭");
-            // 等中止的工作线程真正结束，再让下一个测试创建新线程
-            foreach (string _name in new[] { "_checkPlayStateThread", "_checkDownFileThread", "_checkApplicationUpdateThread" })
+            finally
             {
-                Assert.True(Get<Thread>(_name).Join(10000), _name + " 没有结束");
+                // 失败时也不让下一个测试拿到这个窗体
+                Program.mainForm = null;
             }
-            Thread.Sleep(200);
-            Program.mainForm = null;
         }
     }
 }

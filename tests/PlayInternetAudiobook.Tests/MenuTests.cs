@@ -84,6 +84,8 @@ namespace PlayInternetAudiobook.Tests
                     _about.Close();
                     return _all;
                 });
+                // 关于窗口自己的消息循环结束后才关闭主窗体
+                FormHost.Wait(() => _host.Run(() => Application.OpenForms["AboutForm"]) == null, "关于程序没有关闭");
                 Assert.Contains("网络有声小说播放器", _texts);
                 Assert.Contains("v" + typeof(MainForm).Assembly.GetName().Version.ToString(3), _texts);
                 Assert.Contains("player@mail.example", _texts);
