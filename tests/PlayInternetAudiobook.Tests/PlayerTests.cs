@@ -91,7 +91,7 @@ namespace PlayInternetAudiobook.Tests
             // 解析第二集的地址时第一集播完
             WaitState("停止", "播放", false);
             Play();
-            FormHost.Wait(() => _host.Run(() => !_play.Items[0].Checked && !_play.Items[1].Checked), "列表结束后仍有选中项" + _host.Run(() => _play.Items[0].Checked + " " + _play.Items[1].Checked + " " + _host.Get<Label>("lblState").Text + " " + _wmp.playState + " " + _host.Get<Button>("btnNext").Enabled), 10);
+            FormHost.Wait(() => _host.Run(() => !_play.Items[0].Checked && !_play.Items[1].Checked), "列表结束后仍有选中项", 10);
         }
     }
 }
