@@ -106,7 +106,7 @@ namespace PlayInternetAudiobook.Tests
         [Fact]
         public void MinimizeHidesToTray()
         {
-            // 还原（显示）在 Mono 下不可靠：Show 时 Mono 按缓存的最小化状态再次触发 SizeChanged，窗体又被隐藏
+            // 只查最小化这一半：还原后窗体回来且能用，但 Mono 的 Form.Visible 仍读出 false，状态栏也是空白
             using (FormHost _host = new FormHost())
             {
                 NotifyIcon _icon = _host.Get<NotifyIcon>("notifyIcon");
