@@ -76,7 +76,7 @@ namespace SiteServer
                 }
                 else if ((_m = Regex.Match(_path, @"^/Yshtml/Ys(\d+)\.html$")).Success)
                 {
-                    Html(_response, BookPage(Book(int.Parse(_m.Groups[1].Value)), int.Parse(_m.Groups[1].Value)));
+                    Html(_response, BookPage(int.Parse(_m.Groups[1].Value)));
                 }
                 else if ((_m = Regex.Match(_path, @"^/play/(\d+)_(\d+)\.html$")).Success && Episode(_m) != null)
                 {
@@ -156,14 +156,15 @@ namespace SiteServer
             return _html.Append("</ul></div></body></html>").ToString();
         }
 
-        private static string BookPage(string[] book, int number)
+        private string BookPage(int number)
         {
-            if (book == null)
+            string[] _book = Book(number);
+            if (_book == null)
             {
                 return null;
             }
             StringBuilder _html = new StringBuilder("<html><body><div class=\"ny_l\"><ul>");
-            string[] _episodes = book[2].Split(',');
+            string[] _episodes = _book[2].Split(',');
             for (int _i = 0; _i < _episodes.Length; _i++)
             {
                 string _href = "/play/" + number + "_" + (_i + 1) + ".html";
