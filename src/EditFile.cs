@@ -8,6 +8,8 @@ namespace PlayInternetAudiobook
     /// </summary>
     public class EditFile
     {
+        private static readonly object _writeLock = new object();
+
         /// <summary>
         /// 将文本作为一行保存到文件
         /// </summary>
@@ -16,9 +18,13 @@ namespace PlayInternetAudiobook
         /// <param name="append">是否追加</param>
         public static void SaveTextFile(string text, string path, bool append)
         {
-            using (StreamWriter _writer = new StreamWriter(path, append))
+            // 日志从界面线程和三个工作线程写入，同时打开同一文件会失败，所以一次只写一个
+            lock (_writeLock)
             {
-                _writer.WriteLine(text);
+                using (StreamWriter _writer = new StreamWriter(path, append))
+                {
+                    _writer.WriteLine(text);
+                }
             }
         }
     }
