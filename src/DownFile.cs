@@ -141,7 +141,7 @@ namespace PlayInternetAudiobook
             {
                 long currentTime = DateTime.Now.Ticks;
                 long length = e.BytesReceived;
-                _speed = ((length - _downBytes)*1000000)/(currentTime - _useTime);
+                _speed = (length*TimeSpan.TicksPerSecond)/(currentTime - _useTime);
                 _downBytes = length;
                 // TotalBytesToReceive is -1 when the server sends no length.
                 _totalBytes = e.TotalBytesToReceive;
@@ -155,11 +155,13 @@ namespace PlayInternetAudiobook
 
         /// <summary>
         /// Each tag step has its own try, so a failure in one still lets the later ones run. Finish
-        /// is set only after the tags are saved. A failed download is logged and never finishes, so
+        /// is set only after the tags are saved or the failure to save them is logged. A failed or
+        /// cancelled download (WebClient then sets Error) is logged and never finishes, so
         /// CheckDownFile drops it as stalled and resolves the row again.
         /// </summary>
         private void OnDownloadFileCompleted(object sender,System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
             if (e.Error != null)
             {
                 Log.ErrorLog("下载文件错误：" + e.Error.Message);
@@ -195,8 +197,15 @@ namespace PlayInternetAudiobook
             {
                 Log.ErrorLog("更新下载状态3，设置标题错误：：" + ex.Message);
             }
-            if (info != null)
-                info.Save();
+            try
+            {
+                if (info != null)
+                    info.Save();
+            }
+            catch (Exception ex)
+            {
+                Log.ErrorLog("更新下载状态4，保存文件信息错误：：" + ex.Message);
+            }
 
             _finish = true;
         }

@@ -563,26 +563,29 @@ namespace PlayInternetAudiobook
                         IHTMLDocument2 _idoc = CrossFrameIE.GetDocumentFromWindow(_wnd);
                         if (_idoc.url.IndexOf("flv_down") >= 0)
                         {
-                            WebBrowser _webBrowserPlayUrl = new WebBrowser();
-                            _webBrowserPlayUrl.ScriptErrorsSuppressed = true;
-                            _webBrowserPlayUrl.Navigate("about:blank");
-                            // The frame's markup is copied into a fresh blank browser so that its
-                            // links can be read with HtmlElement.
-                            _webBrowserPlayUrl.Document.Write(_idoc.activeElement.innerHTML);
-
-                            HtmlElementCollection _htmlElementList = _webBrowserPlayUrl.Document.GetElementsByTagName("a");
-                            foreach (HtmlElement _htmlELement in _htmlElementList)
+                            // The browser is released once the link has been read.
+                            using (WebBrowser _webBrowserPlayUrl = new WebBrowser())
                             {
-                                string _href = _htmlELement.GetAttribute("href");
-                                // The first href without "#" is used.
-                                if (_href.IndexOf("#") < 0)//过滤了另外一个a标签的链接（href后面有#号）
+                                _webBrowserPlayUrl.ScriptErrorsSuppressed = true;
+                                _webBrowserPlayUrl.Navigate("about:blank");
+                                // The frame's markup is copied into a fresh blank browser so that its
+                                // links can be read with HtmlElement.
+                                _webBrowserPlayUrl.Document.Write(_idoc.activeElement.innerHTML);
+
+                                HtmlElementCollection _htmlElementList = _webBrowserPlayUrl.Document.GetElementsByTagName("a");
+                                foreach (HtmlElement _htmlELement in _htmlElementList)
                                 {
-                                    //设置播放链接地址
-                                    wmp.URL = _href;
-                                    // This toggles playback based on the button text, so playback
-                                    // starts only when the button reads "播放".
-                                    btnPlay_Click(btnPlay, new EventArgs());
-                                    return;
+                                    string _href = _htmlELement.GetAttribute("href");
+                                    // The first href without "#" is used.
+                                    if (_href.IndexOf("#") < 0)//过滤了另外一个a标签的链接（href后面有#号）
+                                    {
+                                        //设置播放链接地址
+                                        wmp.URL = _href;
+                                        // This toggles playback based on the button text, so playback
+                                        // starts only when the button reads "播放".
+                                        btnPlay_Click(btnPlay, new EventArgs());
+                                        return;
+                                    }
                                 }
                             }
                         }
@@ -677,7 +680,9 @@ namespace PlayInternetAudiobook
                         // only when a later item exists.
                         if (btnNext.Enabled)
                         {
-                            btnNext_Click(new object(), new EventArgs());
+                            // Timers started on a worker thread never tick, so the next item is
+                            // started on the UI thread.
+                            this.Invoke(new EventHandler(this.btnNext_Click), new object(), new EventArgs());
                         }
                         else
                         {
@@ -1331,72 +1336,85 @@ namespace PlayInternetAudiobook
             do
             {
                 Thread.Sleep(500);
-                // Downloads run one at a time, always for the first row of the list.
-                if (lvDownList.Items.Count >= 1)
+                try
                 {
-                    ListViewItem _item = lvDownList.Items[0];
-                    // A download starts only when nothing is downloading and no address is being
-                    // resolved, so two address lookups never overlap.
-                    if (_downFile == null && !_processDownUrl)
+                    // Downloads run one at a time, always for the first row of the list.
+                    if (lvDownList.Items.Count >= 1)
                     {
-                        // The download Tag is page|title. Element 0 is the page to parse and
-                        // element 1 is the title.
-                        string[] _url = _item.Tag.ToString().Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
-                        _noDownLoadChangeTime = 0;
-                        _preDownLoadBytes = 0;
-                        _processDownUrl = true;
-                        webBrowserDownUrl.Url = new Uri(_url[0]);
-                        // The browser Tag carries title|name into timerDownUrl_Tick, which passes
-                        // them to DownFile.
-                        webBrowserDownUrl.Tag = _url[1] + "|" + _item.Text;
+                        ListViewItem _item = lvDownList.Items[0];
+                        // A download starts only when nothing is downloading and no address is being
+                        // resolved, so two address lookups never overlap.
+                        if (_downFile == null && !_processDownUrl)
+                        {
+                            // The download Tag is page|title. Element 0 is the page to parse and
+                            // element 1 is the title.
+                            string[] _url = _item.Tag.ToString().Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
+                            _noDownLoadChangeTime = 0;
+                            _preDownLoadBytes = 0;
+                            _processDownUrl = true;
+                            webBrowserDownUrl.Url = new Uri(_url[0]);
+                            // The browser Tag carries title|name into timerDownUrl_Tick, which passes
+                            // them to DownFile.
+                            webBrowserDownUrl.Tag = _url[1] + "|" + _item.Text;
                         
-                        _processDownUrlCount = 0;
-                        _processDownUrlIterationCount = 0;
-                        _item.SubItems[3].Text = "解析中";
-                        // Timers started on a worker thread never tick, so timerDownUrl is enabled
-                        // on the UI thread.
-                        this.Invoke(new readWebBrowserHtml(this.getDownUrlTimer));
-                    }
-                    else if (_downFile != null && _downFile.Finish)
-                    {
-                        // The finished row is removed first so that the next row becomes index 0
-                        // on a later loop.
-                        lvDownList.Items.Remove(_item);
-                        _downFile = null;
-                        string _downFilePath = SoftConfig.DownLoadCompleteFilePath;
-                        if (File.Exists(_downFilePath) && chkPlayWmv.Checked)
-                        {
-                            // The completion sound plays in a separate player so it does not
-                            // replace what wmp is playing.
-                            WindowsMediaPlayer _wmp = new WindowsMediaPlayerClass();
-                            _wmp.settings.volume = 100;
-                            _wmp.URL = _downFilePath;
-                            _wmp.controls.play();
+                            _processDownUrlCount = 0;
+                            _processDownUrlIterationCount = 0;
+                            _item.SubItems[3].Text = "解析中";
+                            // Timers started on a worker thread never tick, so timerDownUrl is enabled
+                            // on the UI thread.
+                            this.Invoke(new readWebBrowserHtml(this.getDownUrlTimer));
                         }
-                    }
-                    else if (_downFile != null)
-                    {
-                        // For example, 5,242,880 bytes / 1024 / 1024 = 5.00 MB.
-                        _item.SubItems[1].Text = string.Format("{0:F}", _downFile.TotalBytes / 1024d / 1024d) + " MB";
-                        _item.SubItems[2].Text = _downFile.DownProgress.ToString() + "%";
-                        _item.SubItems[3].Text = "下载中";
-
-                        // Each 0.5 s tick with no new bytes adds one. After more than
-                        // DownLoadOverTime such ticks, the task is dropped and the same row is
-                        // resolved again.
-                        if (_preDownLoadBytes == _downFile.DownBytes)
+                        else if (_downFile != null && _downFile.Finish)
                         {
-                            _noDownLoadChangeTime++;
-                        }
-                        if (_noDownLoadChangeTime > SoftConfig.DownLoadOverTime)
-                        {
+                            // The finished row is removed first so that the next row becomes index 0
+                            // on a later loop.
+                            lvDownList.Items.Remove(_item);
                             _downFile = null;
+                            string _downFilePath = SoftConfig.DownLoadCompleteFilePath;
+                            if (File.Exists(_downFilePath) && chkPlayWmv.Checked)
+                            {
+                                // The completion sound plays in a separate player so it does not
+                                // replace what wmp is playing.
+                                WindowsMediaPlayer _wmp = new WindowsMediaPlayerClass();
+                                _wmp.settings.volume = 100;
+                                _wmp.URL = _downFilePath;
+                                _wmp.controls.play();
+                            }
                         }
-                        else
+                        else if (_downFile != null)
                         {
-                            _preDownLoadBytes = _downFile.DownBytes;
+                            // For example, 5,242,880 bytes / 1024 / 1024 = 5.00 MB.
+                            _item.SubItems[1].Text = string.Format("{0:F}", _downFile.TotalBytes / 1024d / 1024d) + " MB";
+                            _item.SubItems[2].Text = _downFile.DownProgress.ToString() + "%";
+                            _item.SubItems[3].Text = "下载中";
+
+                            // Each 0.5 s tick with no new bytes adds one, and new bytes start the
+                            // count again. After more than DownLoadOverTime such ticks in a row, the
+                            // task is dropped and the same row is resolved again.
+                            if (_preDownLoadBytes == _downFile.DownBytes)
+                            {
+                                _noDownLoadChangeTime++;
+                            }
+                            else
+                            {
+                                _noDownLoadChangeTime = 0;
+                            }
+                            if (_noDownLoadChangeTime > SoftConfig.DownLoadOverTime)
+                            {
+                                _downFile = null;
+                            }
+                            else
+                            {
+                                _preDownLoadBytes = _downFile.DownBytes;
+                            }
                         }
                     }
+                }
+                catch (Exception ex)
+                {
+                    // The lists are changed on the window's thread at any time; an error here is
+                    // logged and the next tick starts again, so this thread does not end the program.
+                    Log.ErrorLog("检测下载文件任务错误：" + ex.Message);
                 }
             } while (!(this.chkShutDown.Checked && lvDownList.Items.Count == 0));
             //下载完成，关机
@@ -1471,24 +1489,27 @@ namespace PlayInternetAudiobook
                         IHTMLDocument2 _idoc = CrossFrameIE.GetDocumentFromWindow(_wnd);
                         if (_idoc.url.IndexOf("flv_down") >= 0)
                         {
-                            WebBrowser _webBrowserDownUrl = new WebBrowser();
-                            _webBrowserDownUrl.ScriptErrorsSuppressed = true;
-                            _webBrowserDownUrl.Navigate("about:blank");
-                            _webBrowserDownUrl.Document.Write(_idoc.activeElement.innerHTML);
-
-                            HtmlElementCollection _htmlElementList = _webBrowserDownUrl.Document.GetElementsByTagName("a");
-                            foreach (HtmlElement _htmlELement in _htmlElementList)
+                            // The browser is released once the link has been read.
+                            using (WebBrowser _webBrowserDownUrl = new WebBrowser())
                             {
-                                string _href = _htmlELement.GetAttribute("href");
-                                if (_href.IndexOf("#") < 0)//过滤了另外一个a标签的链接（href后面有#号）
+                                _webBrowserDownUrl.ScriptErrorsSuppressed = true;
+                                _webBrowserDownUrl.Navigate("about:blank");
+                                _webBrowserDownUrl.Document.Write(_idoc.activeElement.innerHTML);
+
+                                HtmlElementCollection _htmlElementList = _webBrowserDownUrl.Document.GetElementsByTagName("a");
+                                foreach (HtmlElement _htmlELement in _htmlElementList)
                                 {
-                                    //文件的地址+文件的名称
-                                    _downFile = new DownFile(_href, _tag[0], _tag[1]);
-                                    // Clearing this flag lets CheckDownFile watch progress. If no
-                                    // link is found, it stays true and the queue stops at this
-                                    // item.
-                                    _processDownUrl = false;
-                                    return;
+                                    string _href = _htmlELement.GetAttribute("href");
+                                    if (_href.IndexOf("#") < 0)//过滤了另外一个a标签的链接（href后面有#号）
+                                    {
+                                        //文件的地址+文件的名称
+                                        _downFile = new DownFile(_href, _tag[0], _tag[1]);
+                                        // Clearing this flag lets CheckDownFile watch progress. If no
+                                        // link is found, it stays true and the queue stops at this
+                                        // item.
+                                        _processDownUrl = false;
+                                        return;
+                                    }
                                 }
                             }
                         }

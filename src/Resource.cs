@@ -26,12 +26,14 @@ namespace PlayInternetAudiobook
                 try
                 {
                     byte[] obj = kv.Value;
-                    FileStream filestream = new FileStream(Application.StartupPath + "\\" + kv.Key, FileMode.Create);
-                    BinaryWriter binaryWriter = new BinaryWriter(filestream);
-                    binaryWriter.Write(obj, 0, obj.Length);
+                    using (FileStream filestream = new FileStream(Application.StartupPath + "\\" + kv.Key, FileMode.Create))
+                    {
+                        BinaryWriter binaryWriter = new BinaryWriter(filestream);
+                        binaryWriter.Write(obj, 0, obj.Length);
 
-                    binaryWriter.Close();
-                    filestream.Close();
+                        binaryWriter.Close();
+                        filestream.Close();
+                    }
                 }
                 catch (Exception ex)
                 {

@@ -107,10 +107,10 @@ namespace PlayInternetAudiobook
         /// <returns></returns>
         private static string ReplaceHtmlChar(string str)
         {
-            // &amp; is replaced after &lt; and &gt;, so "&amp;lt;" becomes "&lt;" rather than "<".
+            // &amp; is replaced last, so "&amp;lt;" becomes "&lt;" rather than "<".
             // The two arrays pair by index and must stay the same length.
-            string[] strChar = { "&lt;", "&gt;", "&amp;", "&quot;", "&nbsp;" };
-            string[] replaceStrChar = { "<", ">", "&", "\"", " " };
+            string[] strChar = { "&lt;", "&gt;", "&quot;", "&nbsp;", "&amp;" };
+            string[] replaceStrChar = { "<", ">", "\"", " ", "&" };
             for (int i = 0; i < strChar.Length; i++)
             {
                 str = str.Replace(strChar[i], replaceStrChar[i]);

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -20,12 +23,15 @@ namespace PlayInternetAudiobook.Tests
         {
             string _path = Path.Combine(SoftConfig.DownPath, "三国_演义", "三国_演义-第一回.mp3");
             File.Delete(_path);
+            DateTime _start = DateTime.Now;
             DownFile _down = new DownFile(SiteFixture.Prefix + "mp3/1/1.mp3?key=1", "三国:演义", "三国:演义-第一回");
             FormHost.Wait(() => _down.Finish, "下载没有完成");
             Assert.Equal(Path.GetFullPath(_path), Path.GetFullPath(_down.SavePath));
             Assert.Equal(SiteServer.Site.Mp3(3).Length, _down.TotalBytes);
             Assert.Equal(_down.TotalBytes, _down.DownBytes);
             Assert.Equal(100, _down.DownProgress);
+            // 速度是开始以来每秒的平均字节数
+            Assert.InRange(_down.Speed, (long)(_down.TotalBytes / (DateTime.Now - _start).TotalSeconds / 2), _down.TotalBytes);
             using (TagLib.File _file = TagLib.File.Create(_path))
             {
                 TagLib.Id3v1.Tag _v1 = (TagLib.Id3v1.Tag)_file.GetTag(TagLib.TagTypes.Id3v1);
@@ -70,6 +76,28 @@ namespace PlayInternetAudiobook.Tests
                 FormHost.Wait(() => _host.Run(() => _down.Items.Count == 0), "完成的行没有移除");
                 Assert.True(_file.Finish);
                 Assert.Null(_host.Get<DownFile>("_downFile"));
+            }
+        }
+
+        [Fact]
+        public void QueueCountsOnlyStallsSinceTheLastNewBytes()
+        {
+            using (FormHost _host = new FormHost())
+            {
+                // 先前的短暂停顿已计满，然后收到了新字节（4096），此后又停顿：下载不应被丢掉
+                DownFile _file = (DownFile)FormatterServices.GetUninitializedObject(typeof(DownFile));
+                typeof(DownFile).GetField("_downBytes", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_file, 4096L);
+                _host.Set("_noDownLoadChangeTime", SoftConfig.DownLoadOverTime);
+                _host.Set("_downFile", _file);
+                _host.Set("_processDownUrl", false);
+                _host.Run(() =>
+                {
+                    ListViewItem _item = new ListViewItem("三国演义-第三回") { Tag = SiteFixture.Prefix + "play/1_3.html|三国演义" };
+                    _item.SubItems.AddRange(new string[] { "未知", "0%", "等待中" });
+                    _host.Get<ListView>("lvDownList").Items.Add(_item);
+                });
+                Thread.Sleep(2000);
+                Assert.Same(_file, _host.Get<DownFile>("_downFile"));
             }
         }
     }

@@ -88,6 +88,8 @@ namespace PlayInternetAudiobook.Tests
             _host.Run(() => _play.Items[0].Checked = true);
             Play();
             FormHost.Wait(() => _host.Run(() => _play.Items[1].Checked && !_play.Items[0].Checked), "第一集结束后没有选中第二集", 10);
+            // 第二集的播放地址在界面线程上解析（timerPlayUrl 计时）
+            FormHost.Wait(() => _host.Run(() => _host.Get<int>("_processPlayUrlIterationCount") > 0), "没有开始解析第二集的播放地址", 5);
             // 解析第二集的地址时第一集播完
             WaitState("停止", "播放", false);
             Play();
