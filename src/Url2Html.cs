@@ -11,8 +11,6 @@ namespace PlayInternetAudiobook
     /// </summary>
     public class Url2Html
     {
-        private static readonly SoftConfig softConfig = new SoftConfig();
-
         /// <summary>
         /// 取得文件下载的文件名
         /// </summary>
