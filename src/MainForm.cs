@@ -573,9 +573,9 @@ namespace PlayInternetAudiobook
                                 _webBrowserPlayUrl.Document.Write(_idoc.activeElement.innerHTML);
 
                                 HtmlElementCollection _htmlElementList = _webBrowserPlayUrl.Document.GetElementsByTagName("a");
-                                foreach (HtmlElement _htmlELement in _htmlElementList)
+                                foreach (HtmlElement _htmlElement in _htmlElementList)
                                 {
-                                    string _href = _htmlELement.GetAttribute("href");
+                                    string _href = _htmlElement.GetAttribute("href");
                                     // The first href without "#" is used.
                                     if (_href.IndexOf("#") < 0)//过滤了另外一个a标签的链接（href后面有#号）
                                     {
@@ -1497,9 +1497,9 @@ namespace PlayInternetAudiobook
                                 _webBrowserDownUrl.Document.Write(_idoc.activeElement.innerHTML);
 
                                 HtmlElementCollection _htmlElementList = _webBrowserDownUrl.Document.GetElementsByTagName("a");
-                                foreach (HtmlElement _htmlELement in _htmlElementList)
+                                foreach (HtmlElement _htmlElement in _htmlElementList)
                                 {
-                                    string _href = _htmlELement.GetAttribute("href");
+                                    string _href = _htmlElement.GetAttribute("href");
                                     if (_href.IndexOf("#") < 0)//过滤了另外一个a标签的链接（href后面有#号）
                                     {
                                         //文件的地址+文件的名称
