@@ -12,8 +12,6 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using mshtml;
 
-using System.Globalization;
-
 namespace PlayInternetAudiobook
 {
     public partial class MainForm : Form
@@ -763,7 +761,7 @@ namespace PlayInternetAudiobook
         {
             try
             {
-                wmp.Ctlcontrols.currentPosition = double.Parse(tbProgress.Value.ToString(CultureInfo.InvariantCulture));
+                wmp.Ctlcontrols.currentPosition = tbProgress.Value;
             }
             catch (Exception ex)
             {
