@@ -1360,7 +1360,7 @@ namespace PlayInternetAudiobook
                             _item.SubItems[3].Text = "解析中";
                             // Timers started on a worker thread never tick, so timerDownUrl is enabled
                             // on the UI thread.
-                            this.Invoke(new readWebBrowserHtml(this.getDownUrlTimer));
+                            this.Invoke(new MethodInvoker(this.startDownUrlTimer));
                         }
                         else if (_downFile != null && _downFile.Finish)
                         {
@@ -1422,12 +1422,10 @@ namespace PlayInternetAudiobook
             ShutDown.DoExitWin(1);
         }
 
-        delegate void readWebBrowserHtml();
-
         /// <summary>
         /// 启动下载地址Timer
         /// </summary>
-        private void getDownUrlTimer()
+        private void startDownUrlTimer()
         {
             try
             {
