@@ -297,7 +297,7 @@ namespace PlayInternetAudiobook
                             string _href = _htmlElementItem.GetAttribute("href");
                             // The link text is the key, so when two results share the same title
                             // only the first is kept.
-                            if (!_searchResult.ContainsKey(_value) && _htmlElementItem.GetAttribute("href").IndexOf("Yshtml") >= 0)
+                            if (!_searchResult.ContainsKey(_value) && _href.IndexOf("Yshtml") >= 0)
                             {
                                 _searchResult.Add(_value, _href);
                             }
