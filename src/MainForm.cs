@@ -473,8 +473,8 @@ namespace PlayInternetAudiobook
                     // Selection is cleared too, since the Checked flag alone marks the current
                     // track.
                     lvPlayList.Items[_i].Selected = false;
-                    lvPlayList.Items[_i].BackColor = Color.FromArgb(255, 255, 255);
-                    lvPlayList.Items[_i].ForeColor = Color.FromArgb(0, 0, 0);
+                    lvPlayList.Items[_i].BackColor = Color.White;
+                    lvPlayList.Items[_i].ForeColor = Color.Black;
                 }
 
                 _item.Checked = true;
@@ -690,8 +690,8 @@ namespace PlayInternetAudiobook
                             {
                                 lvPlayList.Items[_i].Checked = false;
                                 lvPlayList.Items[_i].Selected = false;
-                                lvPlayList.Items[_i].BackColor = Color.FromArgb(255, 255, 255);
-                                lvPlayList.Items[_i].ForeColor = Color.FromArgb(0, 0, 0);
+                                lvPlayList.Items[_i].BackColor = Color.White;
+                                lvPlayList.Items[_i].ForeColor = Color.Black;
                             }
                         }
                     }
