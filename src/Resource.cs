@@ -32,7 +32,6 @@ namespace PlayInternetAudiobook
                         binaryWriter.Write(obj, 0, obj.Length);
 
                         binaryWriter.Close();
-                        filestream.Close();
                     }
                 }
                 catch (Exception ex)
