@@ -126,7 +126,7 @@ namespace PlayInternetAudiobook.Tests
             Assert.Matches(new Regex(@"^\d\d:\d\d:\d\d\|第一行$"), _lines[_lines.Length - 2]);
             Assert.Matches(new Regex(@"^\d\d:\d\d:\d\d\|第二行$"), _lines[_lines.Length - 1]);
             // 界面线程与工作线程同时写日志：每一行都写入，没有异常
-            int _before = File.ReadAllLines(_file).Length;
+            int _before = _lines.Length;
             System.Threading.Tasks.Parallel.For(0, 200, _i => Log.RunLog("并发" + _i));
             Assert.Equal(_before + 200, File.ReadAllLines(_file).Length);
         }
